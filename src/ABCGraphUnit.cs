@@ -131,6 +131,14 @@ namespace ABCButtons {
 [ButtonsAttribute]
 public class ABCButtons
 {
+/// <summary>
+/// Takes the buttons off the window's mouse input again.
+/// </summary>
+public static void __FinalizeModule__()
+{
+GraphABC.GraphABC.Window().MouseDown -= ButtonHandling.ButtonInput.WindowMouseDown;
+GraphABC.GraphABC.Window().MouseUp -= ButtonHandling.ButtonInput.WindowMouseUp;
+}
 }
 
 public class ButtonsAttribute : System.Attribute
@@ -154,9 +162,21 @@ public static void InitializeButtons()
 {
 __InitModule();
 }
+/// <summary>
+/// The buttons listen to the window's own mouse events, so the game may hold GraphABC.OnMouseDown.
+/// </summary>
 public static void __InitModule()
 {
 __pressedButton=null;
+GraphABC.GraphABC.Window().MouseDown += WindowMouseDown;
+GraphABC.GraphABC.Window().MouseUp += WindowMouseUp;
+}
+
+public static void WindowMouseDown(object sender, MouseEventArgs e) {
+   ButtonsMouseDown(e.X, e.Y, GraphABCWindow.MouseButton(e));
+}
+public static void WindowMouseUp(object sender, MouseEventArgs e) {
+   ButtonsMouseUp(e.X, e.Y, GraphABCWindow.MouseButton(e));
 }
 
 public static void FinalizeButtons()
@@ -465,6 +485,18 @@ aa.bm.es();
 Rendering.ObjectRenderer.Initialize();
 ButtonHandling.ButtonInput.InitializeButtons();
 };
+}
+
+/// <summary>
+/// Sets the game up, runs the window until it is closed, then ends the buttons unit.
+/// </summary>
+[STAThread]
+public static void Main()
+{
+EnsureInitialized();
+InitializeGame();
+Application.Run(GraphABC.GraphABC.Window());
+ButtonHandling.ButtonInput.FinalizeButtons();
 }
 	public game01()
 	{
