@@ -90,6 +90,8 @@ public class ObjectRenderer
     GraphABC.GraphABC.DrawInBuffer=res;
     dc.Dispose();
     dc=null;
+    tempView.Dispose();
+    tempView=null;
     GraphABC.GraphABC.UnLockGraphics();
     }
     
@@ -202,8 +204,9 @@ public static void ButtonsMouseUp(int x, int y, int mb) {
       ButtonABC b=(ButtonABC)ABCObjects.ABCObjects.UIElementUnderPoint(x, y);
       if ((b!=null && b.OnClick!=null)) b.OnClick();
       if ((b!=null && b.OnClickExt!=null)) b.OnClickExt(b);
-      if (((b==null && OldOnMouseDown!=null))) OldOnMouseUp(x,y,mb);
+      if (((b==null && OldOnMouseUp!=null))) OldOnMouseUp(x,y,mb);
    }
+   else if (OldOnMouseUp!=null) OldOnMouseUp(x,y,mb);
 }
 }
 
