@@ -25,7 +25,6 @@ public class ObjectRenderer
     /// stay locked for the whole pass.
     /// </summary>
     public static void drawRect(Rectangle r) {
-	bool b =true;
     GraphABC.GraphABC.LockGraphics();
     // Negative corners are moved to 0 and empty sizes are raised to 1, so the bitmap views below
     // always get a non-empty rectangle.
@@ -36,7 +35,7 @@ public class ObjectRenderer
         ObjectABC obj;
         int i;
         Graphics dc;
-        bool res;
+        bool oldDrawInBuffer;
         Bitmap bufferBitmap=GraphABC.GraphABC.GraphBufferBitmap();
     Bitmap bufferView;
     Bitmap tempView;
@@ -58,7 +57,7 @@ public class ObjectRenderer
         if (i <= lastIndex) {
             for (;;) {
                 obj=(ObjectABC)ObjectList[i];
-                if ((obj.Visible && b) && obj.IntersectRect(r)) {
+                if (obj.Visible && obj.IntersectRect(r)) {
                     // Objects are drawn relative to the region's corner. For example, an object at
                     // Left 120 in a region starting at x 100 is drawn at 20.
                     obj.Draw(obj.Left-r.Left, obj.Top-r.Top,dc);
@@ -74,7 +73,7 @@ public class ObjectRenderer
         if (i <= lastUiIndex) {
             for (;;) {
                 obj=(ObjectABC)UiObjectList[i];
-                if ((obj.Visible && b) && obj.IntersectRect(r)) {
+                if (obj.Visible && obj.IntersectRect(r)) {
                     obj.Draw(obj.Left-r.Left, obj.Top-r.Top,dc);
                 }
                 if (i >= lastUiIndex) break;
@@ -84,10 +83,10 @@ public class ObjectRenderer
     // The finished region goes to the window with DrawInBuffer off, so the objects land only on
     // screen and the buffer keeps the background that later redraws copy from. The previous
     // setting is restored right after.
-    res=GraphABC.GraphABC.DrawInBuffer;
+    oldDrawInBuffer=GraphABC.GraphABC.DrawInBuffer;
     GraphABC.GraphABC.DrawInBuffer=false;
     GraphABC.GraphABC.GraphWindowGraphics().DrawImage(tempView,r.Left,r.Top);
-    GraphABC.GraphABC.DrawInBuffer=res;
+    GraphABC.GraphABC.DrawInBuffer=oldDrawInBuffer;
     dc.Dispose();
     dc=null;
     tempView.Dispose();
