@@ -201,9 +201,9 @@ public static void ButtonsMouseUp(int x, int y, int mb) {
       // The click fires for whatever button lies under the release point. Releasing away from
       // every button runs no click.
       ButtonABC b=(ButtonABC)ABCObjects.ABCObjects.UIElementUnderPoint(x, y);
-      if ((b!=null && b.OnClick!=null)) b.OnClick();
-      if ((b!=null && b.OnClickExt!=null)) b.OnClickExt(b);
-      if (((b==null && OldOnMouseUp!=null))) OldOnMouseUp(x,y,mb);
+      if (b!=null && b.OnClick!=null) b.OnClick();
+      if (b!=null && b.OnClickExt!=null) b.OnClickExt(b);
+      if (b==null && OldOnMouseUp!=null) OldOnMouseUp(x,y,mb);
    }
    else if (OldOnMouseUp!=null) OldOnMouseUp(x,y,mb);
 }
@@ -486,7 +486,7 @@ z.bi.el();
 aa.bm.es();
 Rendering.ObjectRenderer.Initialize();
 ButtonHandling.ButtonInput.InitializeButtons();
-};
+}
 }
 
 /// <summary>
