@@ -298,11 +298,6 @@ public class game01
     public static int Pawn4Enabled=0;
     
     public static int Pawn5Enabled=0;
-    public static object[] KeySet1;
-    public static object[] KeySet2;
-    public static object[] KeySet3;
-    public static object[] KeySet4;
-    public static object[] KeySet5;
     public static bool IsInitialized;
     
     public static void MouseDown(int x, int y, int mb) {
@@ -363,7 +358,7 @@ public class game01
     /// Keys '1' to '5' make exactly one pawn active. Any other key leaves the choice unchanged.
     /// </summary>
     public static void KeyPress(char Key) {
-        if (PABCSystem.PABCSystem.InSet(Key,PABCSystem.PABCSystem.CreateSet(KeySet1 = new object[]{
+        if (PABCSystem.PABCSystem.InSet(Key,PABCSystem.PABCSystem.CreateSet(new object[]{
       '1'
     }))) 
         {
@@ -373,7 +368,7 @@ public class game01
             Pawn4Enabled=0;
             Pawn5Enabled=0;
         }
-        if (PABCSystem.PABCSystem.InSet(Key,PABCSystem.PABCSystem.CreateSet(KeySet2 = new object[]{
+        if (PABCSystem.PABCSystem.InSet(Key,PABCSystem.PABCSystem.CreateSet(new object[]{
       '2'
     }))) 
         {
@@ -383,7 +378,7 @@ public class game01
             Pawn4Enabled=0;
             Pawn5Enabled=0;
         }
-        if (PABCSystem.PABCSystem.InSet(Key,PABCSystem.PABCSystem.CreateSet(KeySet3 = new object[]{
+        if (PABCSystem.PABCSystem.InSet(Key,PABCSystem.PABCSystem.CreateSet(new object[]{
       '3'
     }))) 
         {
@@ -393,7 +388,7 @@ public class game01
             Pawn4Enabled=0;
             Pawn5Enabled=0;
         }
-        if (PABCSystem.PABCSystem.InSet(Key,PABCSystem.PABCSystem.CreateSet(KeySet4 = new object[]{
+        if (PABCSystem.PABCSystem.InSet(Key,PABCSystem.PABCSystem.CreateSet(new object[]{
       '4'
     }))) 
         {
@@ -403,7 +398,7 @@ public class game01
             Pawn4Enabled=1;
             Pawn5Enabled=0;
         }
-        if (PABCSystem.PABCSystem.InSet(Key,PABCSystem.PABCSystem.CreateSet(KeySet5 = new object[]{
+        if (PABCSystem.PABCSystem.InSet(Key,PABCSystem.PABCSystem.CreateSet(new object[]{
       '5'
     }))) 
         {
